@@ -43,7 +43,7 @@ public class RunHotkey : IHCtrl {
 	}
 
 //*******************************************************
-	public void Load(string[] pluginParam) {}
+	public void Load(string[] pluginParam) {FormInstances = new Hashtable();}
 
 //*******************************************************
 	public void Run(string[] hotkeyParam) {
