@@ -32,6 +32,7 @@ public class RunHotkey : IHCtrl {
 			// Each name ends with '|', and Split drops the trailing empty entry when read back.
 			hotkeyParam = new string[3] {hotkeys,(frm.Time1.Value*3600+frm.Time2.Value*60+frm.Time3.Value).ToString(),frm.Repeat.Value.ToString()};
 		}
+		frm.Dispose();
 	}
 
 //*******************************************************

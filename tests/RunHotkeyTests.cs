@@ -49,7 +49,9 @@ public class RunHotkeyTests {
 	public void ConfigureShowsSavedSettingsAndOkOrCancelHandsThemBack() {
 		string[] saved = {"A|Gone|C|", "3725", "4"}, hotkeyParam = saved, pluginParam = new string[0];
 		List<object> shown = new List<object>();
+		Form dialog = null;
 		OnModal(delegate(Form frm) {
+			dialog = frm;
 			shown.Add(Find<NumericUpDown>(frm, "Time1").Value);
 			shown.Add(Find<NumericUpDown>(frm, "Time2").Value);
 			shown.Add(Find<NumericUpDown>(frm, "Time3").Value);
@@ -61,6 +63,7 @@ public class RunHotkeyTests {
 		plugin.ConfigPlugin(ref hotkeyParam, ref pluginParam);
 		Assert.Equal(new object[] {1m, 2m, 5m, 4m, "A", "C"}, shown);
 		Assert.Same(saved, hotkeyParam);
+		Assert.True(dialog.IsDisposed);
 
 		OnModal(delegate(Form frm) {
 			Find<ListBox>(frm, "ListRun").Items.Add("B");
