@@ -6,7 +6,7 @@ namespace ZenbeDex.HotkeyControl {
 
 public class RunHotkeyFrm : System.Windows.Forms.Form {
 	public string[] hotkeys = new string[0];
-	private RunHotkey plugin; private int hotkeyParam;
+	private RunHotkey plugin; private int instanceKey;
 	public int noOfTimesLeft;
 
 	private System.ComponentModel.IContainer components;
@@ -32,8 +32,8 @@ public class RunHotkeyFrm : System.Windows.Forms.Form {
 	InitializeComponent();
 	}
 
-	public RunHotkeyFrm(RunHotkey plugin, int hotkeyParam) {
-		this.plugin = plugin;this.hotkeyParam = hotkeyParam;
+	public RunHotkeyFrm(RunHotkey plugin, int instanceKey) {
+		this.plugin = plugin;this.instanceKey = instanceKey;
 		InitializeComponent();
 	}
 
@@ -51,7 +51,7 @@ public class RunHotkeyFrm : System.Windows.Forms.Form {
 
 		// A repeat count of 0 gives one run: after it noOfTimesLeft is -1 and the form closes; a
 		// count of 2 gives three runs.
-		if (noOfTimesLeft < 0) {plugin.FormInstances.Remove(hotkeyParam);Close();}
+		if (noOfTimesLeft < 0) {plugin.FormInstances.Remove(instanceKey);Close();}
 		else if (timer1.Tag == null) timer1.Enabled = true;
 	}
 
