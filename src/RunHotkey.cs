@@ -28,7 +28,7 @@ public class RunHotkey : IHCtrl {
 
 		if (frm.ShowDialog()==DialogResult.OK) {
 			hotkeys = "";
-			foreach (object s in frm.ListRun.Items) hotkeys += (string) s + "|";
+			foreach (object s in frm.ListRun.Items) hotkeys += s + "|";
 			// Each name ends with '|', and Split drops the trailing empty entry when read back.
 			hotkeyParam = new string[3] {hotkeys,(frm.Time1.Value*3600+frm.Time2.Value*60+frm.Time3.Value).ToString(),frm.Repeat.Value.ToString()};
 		}
